@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI;
-using UnityStandardAssets.Vehicles.Car;
 
 /// <summary>
 /// Maps on-screen button events onto the EVP vehicle inputs, and swaps the camera view and the
