@@ -42,6 +42,19 @@ public class Camera_locations : MonoBehaviour {
     }
 
     /// <summary>
+    /// The dashboard button: shows Dash_Board and flips dashboard_status only when it was hidden,
+    /// so the flag stays in step with it; any camera_location view leaves it again.
+    /// </summary>
+    public void dashboard_view()
+    {
+        if (!Dash_Board.activeSelf)
+        {
+            Dash_Board.SetActive(true);
+            boss_Con.dashboard_status = !boss_Con.dashboard_status;
+        }
+    }
+
+    /// <summary>
     /// Views 1, 2 and 3 set angle 0, 90 and -90 at distance 15. View 4 sets angle 180 at the
     /// per-type dist. View 5 restores the defaults at angle 0.
     /// </summary>

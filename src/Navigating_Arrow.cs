@@ -11,6 +11,7 @@ public class Navigating_Arrow : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Stores the number of checkpoints and resets the position counter.
+		current_checkPoints = FindObjectOfType<CheckPointManager> ();
 		length = current_checkPoints.checkPoints.Length;
 		counter = 0;	
 	}
