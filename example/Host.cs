@@ -220,7 +220,7 @@ public static class Host
 		for (int j = 0; j < 2; j++)
 		{
 			GameObject gate = Make("Gate" + j, system.gameObject);
-			gate.transform.position = new Vector3(20f * k, 0f, 10f * (j + 1));
+			gate.transform.position = new Vector3(20f * k + 5f * j, 0f, 10f * (j + 1));
 			gate.AddComponent<CheckPoint>();
 			gate.AddComponent<MeshRenderer>();
 			gate.AddComponent<Collider>();
@@ -228,11 +228,13 @@ public static class Host
 			system.checkPoints[j] = gate;
 		}
 		FinalParking spot = Add<FinalParking>("ParkingSpot", system.gameObject);
-		spot.transform.position = new Vector3(20f * k, 0f, 30f);
+		spot.transform.position = new Vector3(20f * k + 10f, 0f, 30f);
 		spot.parking_limit = 10f;
 		spot.Helper_Enable = true;
 		spot.gameObject.AddComponent<Collider>();
-		Add<ParkHelper>("Helper", spot.gameObject).gameObject.AddComponent<Collider>();
+		ParkHelper helper = Add<ParkHelper>("Helper", spot.gameObject);
+		helper.transform.position = spot.transform.position;
+		helper.gameObject.AddComponent<Collider>();
 		system.checkPoints[2] = spot.gameObject;
 	}
 }

@@ -25,7 +25,7 @@ static class Program
 		Step("Scene " + Host.scene + " loaded: loading screen");
 		int frames = 1;
 		for (; Application.levelAsked == null; frames++) Host.Frames(1);
-		Step("Loading screen asked for " + Application.levelAsked + " after " + frames + " frames");
+		Step("Loading screen asked for " + Application.levelAsked + " on frame " + frames);
 		PlayLevel();
 		GameObject.FindWithTag("Main_Boss").GetComponent<Level_Manager>().Main_Buttons(5);
 		Step("Next pressed: scene " + Application.levelAsked + " asked for, level " + LevelSelection.current_level);
