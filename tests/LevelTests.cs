@@ -14,10 +14,7 @@ public class LevelTests : GameTest
 	static void ParkAll()
 	{
 		while (Boss.cars_to_park > 0)
-		{
-			GameObject[] route = Boss.check_pointsList[Boss.current_checkPointsystem].GetComponent<CheckPointManager>().checkPoints;
-			Host.Park(Car, route.Last());
-		}
+			Host.Park(Car, Entry(Boss.current_checkPointsystem, 2));
 		Host.Frames(1);
 	}
 
