@@ -7,25 +7,27 @@ public class CheckPoint : MonoBehaviour {
 
     public bool self;
     public bool is_enable;
+    int slot;
     Level_Manager boss;
     // Use this for initialization
     void Start () {
         RewindManager.StartRecord();
         self = false;
+        slot = transform.GetSiblingIndex();
         boss = GameObject.FindGameObjectWithTag("Main_Boss").GetComponent<Level_Manager>();
     }
 	
 	// Update is called once per frame
 	void Update () {
 
-        // While recording, slot 0 takes the live state; during rewind the last slot is read back.
+        // While recording, the gate's own slot takes the live state; during rewind it is read back.
         if (!RewindManager.RewindStarted)
         {
-            RewindManager.MyRewindBool[0] = self;
+            RewindManager.MyRewindBool[slot] = self;
         }
         else
         {
-            self = RewindManager.MyRewindBool[RewindManager.MyRewindBool.Length - 1];
+            self = RewindManager.MyRewindBool[slot];
         }
 
     }
@@ -46,9 +48,7 @@ public class CheckPoint : MonoBehaviour {
                 // Moving the gate far away hides it without disabling it, so Update keeps syncing
                 // self with the rewind buffer.
                 this.transform.position = new Vector3(1000,1000,1000);
-                Camera.main.GetComponent<AudioSource>().volume = 0.2f;
-                Camera.main.GetComponent<AudioSource>().PlayOneShot(boss.check_point_sound);
-                Camera.main.GetComponent<AudioSource>().volume = 1f;
+                Camera.main.GetComponent<AudioSource>().PlayOneShot(boss.check_point_sound, 0.2f);
                 self = true;
 
             }

@@ -1,5 +1,5 @@
 // Stand-in for the rewind package, placed in the play scene. Each frame while recording it keeps
-// the one-slot arrays and the positions of the objects with a Rigidbody; while rewinding it writes
+// the slot arrays and the positions of the objects with a Rigidbody; while rewinding it writes
 // them back newest first and holds at the oldest; frozen, it neither records nor plays back.
 using System.Collections.Generic;
 using System.Linq;
@@ -7,15 +7,15 @@ using UnityEngine;
 
 public class RewindManager : MonoBehaviour
 {
-	public static bool[] MyRewindBool = new bool[1];
+	public static bool[] MyRewindBool = new bool[16];
 	public static float[] MyRewindFloat = new float[1];
 	public static bool RewindStarted;
 	static bool recording, frozen;
 
 	class Snapshot
 	{
-		public bool slotBool;
-		public float slotFloat;
+		public bool[] slotBool;
+		public float[] slotFloat;
 		public Rigidbody[] bodies;
 		public Vector3[] positions;
 	}
@@ -29,10 +29,12 @@ public class RewindManager : MonoBehaviour
 	public static void FreezeAll() { frozen = true; }
 	public static void UnfreezeAll() { frozen = false; }
 
-	/// <summary>A new play scene starts with nothing recorded.</summary>
+	/// <summary>A new play scene starts with nothing recorded and its slots cleared.</summary>
 	void Awake()
 	{
 		history.Clear();
+		System.Array.Clear(MyRewindBool);
+		System.Array.Clear(MyRewindFloat);
 		RewindStarted = recording = frozen = false;
 	}
 
@@ -44,15 +46,15 @@ public class RewindManager : MonoBehaviour
 			if (history.Count == 0) return;
 			Snapshot s = history[history.Count - 1];
 			if (history.Count > 1) history.RemoveAt(history.Count - 1);
-			MyRewindBool[0] = s.slotBool;
-			MyRewindFloat[0] = s.slotFloat;
+			s.slotBool.CopyTo(MyRewindBool, 0);
+			s.slotFloat.CopyTo(MyRewindFloat, 0);
 			for (int i = 0; i < s.bodies.Length; i++)
 				if (s.bodies[i]) s.bodies[i].transform.position = s.positions[i];
 		}
 		else if (recording)
 		{
 			Rigidbody[] bodies = FindObjectsOfType<Rigidbody>();
-			history.Add(new Snapshot { slotBool = MyRewindBool[0], slotFloat = MyRewindFloat[0], bodies = bodies, positions = bodies.Select(b => b.transform.position).ToArray() });
+			history.Add(new Snapshot { slotBool = (bool[])MyRewindBool.Clone(), slotFloat = (float[])MyRewindFloat.Clone(), bodies = bodies, positions = bodies.Select(b => b.transform.position).ToArray() });
 		}
 	}
 }

@@ -205,7 +205,9 @@ public class LevelTests : GameTest
 		CheckPointManager route = boss.check_pointsList[0].GetComponent<CheckPointManager>();
 		Assert.Equal(1f, route.currentCheckPoint);
 		boss.RewardedEvents("Rewind");
-		Host.Frames(10);
+		Host.Frames(1);
+		Assert.True(Entry(0, 0).GetComponent<CheckPoint>().self);
+		Host.Frames(9);
 		Assert.Equal(0f, route.currentCheckPoint);
 		Assert.Equal(new Vector3(), Car.transform.position);
 		boss.RewardedEvents("Freeze");

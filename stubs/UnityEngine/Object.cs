@@ -203,6 +203,7 @@ namespace UnityEngine
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
+		public int GetSiblingIndex() { return (parentTransform?.children ?? Engine.objects.Select(g => g.transform).Where(t => t.parentTransform == null).ToList()).IndexOf(this); }
 
 		/// <summary>The direct child of that name, active or not; null when there is none.</summary>
 		public Transform Find(string n) { return children.FirstOrDefault(c => c.name == n); }

@@ -123,6 +123,7 @@ namespace UnityEngine
 		/// <summary>Every clip played, for the host to read.</summary>
 		public readonly List<AudioClip> played = new List<AudioClip>();
 		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
 	}
 
 	public static class AudioListener
