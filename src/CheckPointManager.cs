@@ -59,7 +59,8 @@ public class CheckPointManager : MonoBehaviour {
         }
         
 
-        arrow.transform.LookAt(checkPoints[(int)currentCheckPoint].transform);
+        if (arrow)
+            arrow.transform.LookAt(checkPoints[(int)currentCheckPoint].transform);
 
         // The index advances only when the current gate reports it was passed. With 5 gates,
         // passing index 2 enables 3; reaching 4 returns before EnableCheckPoint.
@@ -79,7 +80,7 @@ public class CheckPointManager : MonoBehaviour {
                     EnableCheckPoint();
             }
         }
-        else if (currentCheckPoint == checkPoints.Length && !level_succeed)
+        else if (currentCheckPoint == checkPoints.Length - 1 && !level_succeed)
         {
             level_succeed = true;
         }   

@@ -46,6 +46,14 @@ public class LevelTests : GameTest
 		Host.Frames(1);
 		Assert.Equal(2f, route.currentCheckPoint);
 		Assert.Equal(route.checkPoints[2].transform.position.normalized, arrow.forward);
+		Assert.True(route.level_succeed);
+
+		// A vehicle with no Arrow child drives its route all the same.
+		Host.Load("GamePlay");
+		Boss.levels[0].transform.GetChild(0).Find("Arrow").name = "Pointer";
+		Host.Frames(2);
+		Pass(0);
+		Assert.Equal(1f, Boss.check_pointsList[0].GetComponent<CheckPointManager>().currentCheckPoint);
 	}
 
 	[Fact]
