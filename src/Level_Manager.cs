@@ -193,9 +193,8 @@ void Update ()
                     ConsoliAds.Instance.ShowInterstitial(5);
                 }
 
-                // Stores the next level as unlocked; replaying an earlier level lowers this value,
-                // since it is written without comparing to the stored one.
-                PlayerPrefs.SetInt ("Levels", Play_level + 1);
+                // Stores the next level as unlocked, keeping a higher value from an earlier play.
+                PlayerPrefs.SetInt ("Levels", Mathf.Max (PlayerPrefs.GetInt ("Levels"), Play_level + 1));
 				is_level_complete = true;
 			} else if (show_license == false) {
 				license_disabled = true;

@@ -131,6 +131,14 @@ public class LevelTests : GameTest
 		boss.Main_Buttons(5);
 		Assert.Equal(2, Application.levelAsked);
 		Assert.Equal(1, LevelSelection.current_level);
+
+		// Replaying an earlier level keeps the levels already unlocked.
+		PlayerPrefs.SetInt("Levels", 3);
+		Play(1);
+		ParkAll();
+		Host.Frames(1);
+		Assert.True(Boss.panels[5].activeSelf);
+		Assert.Equal(3, PlayerPrefs.GetInt("Levels"));
 	}
 
 	[Fact]
