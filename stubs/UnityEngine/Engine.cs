@@ -13,8 +13,8 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static bool loading;
 
-		/// <summary>Destroys the objects of the scene in play, keeping those marked with
-		/// DontDestroyOnLoad unless everything is asked, then builds the next scene and calls Awake and
+		/// <summary>Destroys the objects of the scene in play (OnDisable, then OnDestroy), keeping those
+		/// marked with DontDestroyOnLoad unless everything is asked, then builds the next scene and calls Awake and
 		/// OnEnable on it once it is all there, as a scene load does.</summary>
 		public static void Load(Action build, bool everything = false)
 		{
@@ -28,6 +28,7 @@ namespace UnityEngine
 			{
 				c.destroyed = true;
 				(c as MonoBehaviour)?.Refresh();
+				if (c is MonoBehaviour mb && mb.awoken) mb.Call("OnDestroy");
 			}
 			int first = objects.Count;
 			loading = true;
