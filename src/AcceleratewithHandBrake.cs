@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI;
 
 /// <summary>
 /// Maps on-screen button events onto the EVP vehicle inputs, and swaps the camera view and the
