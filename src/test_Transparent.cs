@@ -47,5 +47,4 @@ public class test_Transparent : MonoBehaviour
     {
         SendRayCast();
     }
-#pragma warning restore 0618
 }
